@@ -1,0 +1,119 @@
+using System;
+using System.Data;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using EvreTix.BLL;
+using EvreTix.Common;
+using EvreTix.Model;
+
+public class manage_AddOn_SelectProjectName : System.Web.UI.Page
+{
+    protected Repeater Repeater1;
+    protected Label Allnum;
+    protected Label Toppage;
+    protected Label Nextpage;
+    protected Label Downpage;
+    protected Label Endpage;
+    protected Label Nowpage;
+    protected Label PageSize;
+    protected Label pagess;
+    protected DropDownList DropDownList1;
+    protected HtmlForm form1;
+
+    B_Client_Basic bll = new B_Client_Basic();
+    B_Client_Enterprise ell = new B_Client_Enterprise();
+    B_Client_Penson pll = new B_Client_Penson();
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (Request.QueryString["menu"] != null && Request.QueryString["menu"] == "select")
+        {
+            int v_id = DataConverter.CLng(Request.QueryString["id"]);
+            M_Client_Basic m1 = bll.GetSelect(v_id);
+            int Client_Type = m1.Client_Type;
+            string Code = m1.Code;
+            string User_V1 = "setvalue('ClientSelect','" + m1.P_name + "');";
+            this.Page.RegisterClientScriptBlock("script", "<script>" + User_V1 + ";onstr();</script>");
+        }
+        DataTable dataTable = bll.Select_All();
+        dataTable.DefaultView.Sort = "Flow desc";
+        Page_list(dataTable);
+    }
+
+    public void Page_list(DataTable Cll)
+    {
+        int CurrentPage;
+        int CurrentPage2 = 0;
+        int usertype = DataConverter.CLng(Request.QueryString["usertype"]);
+        if (Request.Form["DropDownList1"] != null)
+        {
+            CurrentPage2 = Convert.ToInt32(Request.Form["DropDownList1"]);
+        }
+        else
+        {
+            CurrentPage2 = Convert.ToInt32(Request.QueryString["CurrentPage"]);
+        }
+        CurrentPage = CurrentPage2;
+        if (CurrentPage <= 0)
+        {
+            CurrentPage = 1;
+        }
+        int a = CurrentPage - 1;
+        int d = CurrentPage + 1;
+        int b = 0;
+        int PageCount = 0;
+        string Allnum2 = "0";
+        int pagesize = 0;
+        if (Cll != null)
+        {
+            PagedDataSource ps = new PagedDataSource();
+            ps.DataSource = Cll.DefaultView;
+            ps.AllowPaging = true;
+            ps.PageSize = 12;
+            ps.CurrentPageIndex = CurrentPage - 1;
+            this.Repeater1.DataSource = ps;
+            this.Repeater1.DataBind();
+            int User_Num = Cll.DefaultView.Count;
+            Allnum2 = User_Num.ToString();
+            int itemsCount = Cll.DefaultView.Count;
+            itemsCount.ToString();
+            PageCount = ps.PageCount;
+            int CurrentPageIndex = ps.CurrentPageIndex;
+            pagesize = ps.PageSize;
+            b = PageCount;
+        }
+        if (PageCount <= CurrentPage)
+        {
+            d = PageCount;
+            Downpage.Enabled = false;
+        }
+        else
+        {
+            Downpage.Enabled = true;
+        }
+        if (a <= 0)
+        {
+            a = 0;
+            Nextpage.Enabled = false;
+        }
+        else
+        {
+            Nextpage.Enabled = true;
+        }
+        this.Allnum.Text = Allnum2;
+        Toppage.Text = "<a href=?Currentpage=0&usertype=" + usertype + ">首页</a>";
+        Nextpage.Text = "<a href=?Currentpage=" + a.ToString() + "&usertype=" + usertype + ">上一页</a>";
+        Downpage.Text = "<a href=?Currentpage=" + d.ToString() + "&usertype=" + usertype + ">下一页</a>";
+        Endpage.Text = "<a href=?Currentpage=" + b.ToString() + "&usertype=" + usertype + ">尾页</a>";
+        this.Nowpage.Text = CurrentPage.ToString();
+        this.PageSize.Text = PageCount.ToString();
+        this.pagess.Text = pagesize.ToString();
+        if (this.Page.IsPostBack == false)
+        {
+            for (int i = 1; i <= PageCount; i++)
+            {
+                DropDownList1.Items.Add(i.ToString());
+            }
+        }
+    }
+}
