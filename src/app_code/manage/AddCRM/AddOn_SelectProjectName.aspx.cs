@@ -30,7 +30,7 @@ public class manage_AddOn_SelectProjectName : System.Web.UI.Page
         {
             int v_id = DataConverter.CLng(Request.QueryString["id"]);
             M_Client_Basic m1 = bll.GetSelect(v_id);
-            int Client_Type = m1.Client_Type;
+            string Client_Type = m1.Client_Type;
             string Code = m1.Code;
             string User_V1 = "setvalue('ClientSelect','" + m1.P_name + "');";
             this.Page.RegisterClientScriptBlock("script", "<script>" + User_V1 + ";onstr();</script>");
