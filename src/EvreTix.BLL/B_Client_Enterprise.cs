@@ -10,7 +10,7 @@ namespace EvreTix.BLL
 
         public M_Client_Enterprise GetEnterpriseByCode(string code)
         {
-            return GetFirst("Code='" + code.Replace("'", "''") + "'");
+            return GetByCode(code);
         }
     }
 }

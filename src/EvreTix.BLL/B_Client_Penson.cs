@@ -10,7 +10,7 @@ namespace EvreTix.BLL
 
         public M_Client_Penson GetPenSonByCode(string code)
         {
-            return GetFirst("Code='" + code.Replace("'", "''") + "'");
+            return GetByCode(code);
         }
     }
 }

@@ -62,9 +62,17 @@ namespace EvreTix.BLL
         }
 
         /// <summary>
+        /// 按客户编号取一行，没有则为 null
+        /// </summary>
+        protected T GetByCode(string code)
+        {
+            return GetFirst("Code='" + code.Replace("'", "''") + "'");
+        }
+
+        /// <summary>
         /// 按条件取第一行，没有则为 null
         /// </summary>
-        protected T GetFirst(string where)
+        private T GetFirst(string where)
         {
             DataTable dt = Select_Where(where, "*", "");
             if (dt.Rows.Count == 0)
