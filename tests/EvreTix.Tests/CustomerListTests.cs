@@ -66,7 +66,9 @@ namespace EvreTix.Tests
         {
             long id = site.AddClient("待删客户", "1");
             site.AddClient("留下客户", "1");
-            string page = Get("?menu=delete&id=" + id);
+            Assert.Contains("TxtPassword", Get("?menu=delete&id=" + id));
+            Assert.Equal(2L, site.Query("SELECT COUNT(*) FROM Client_Basic"));
+            string page = site.SignedIn().GetStringAsync(List + "?menu=delete&id=" + id).Result;
             Assert.DoesNotContain("待删客户", page);
             Assert.Contains("留下客户", page);
             Assert.Equal(1L, site.Query("SELECT COUNT(*) FROM Client_Basic"));

@@ -30,6 +30,7 @@ public class manage_AddCRM_CustomerList : System.Web.UI.Page
     {
         if (Request.QueryString["menu"] != null && Request.QueryString["menu"] == "delete")
         {
+            new B_Admin().CheckIsLogin();
             int del_id = DataConverter.CLng(Request.QueryString["id"]);
             bll.GetDelete(del_id);
         }
