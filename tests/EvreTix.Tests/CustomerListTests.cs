@@ -33,12 +33,12 @@ namespace EvreTix.Tests
         [Fact]
         public void FiltersByKind()
         {
-            site.AddClient("张三", "0");
+            site.AddClient("张三 <i>", "0");
             site.AddClient("华星科技", "1");
             string all = Get(""), persons = Get("?usertype=1"), enterprises = Get("?usertype=2");
             Assert.True(all.IndexOf("华星科技") < all.IndexOf("张三"), "newest first");
             Assert.Equal("2", Label(all, "Allnum"));
-            Assert.Contains("张三", persons);
+            Assert.Contains("张三 &lt;i&gt;", persons);
             Assert.DoesNotContain("华星科技", persons);
             Assert.Contains("华星科技", enterprises);
             Assert.DoesNotContain("张三", enterprises);

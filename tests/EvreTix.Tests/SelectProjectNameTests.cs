@@ -34,6 +34,10 @@ namespace EvreTix.Tests
             long id = site.AddClient("北辰集团", "1");
             string page = site.Client().GetStringAsync(Picker + "?menu=select&id=" + id).Result;
             Assert.Contains("setvalue('ClientSelect','北辰集团');;onstr();", page);
+            id = site.AddClient("O'Neil <b>商行</b>", "1");
+            page = site.Client().GetStringAsync(Picker + "?menu=select&id=" + id).Result;
+            Assert.Contains("setvalue('ClientSelect','O\\u0027Neil \\u003cb\\u003e商行\\u003c/b\\u003e');", page);
+            Assert.Contains(">O&#39;Neil &lt;b&gt;商行&lt;/b&gt;</a>", page);
         }
     }
 }

@@ -94,7 +94,7 @@ namespace EvreTix.Tests
         /// </summary>
         public long AddClient(string name, string type)
         {
-            return (long)Query("INSERT INTO Client_Basic (Code, P_name, Client_Type, Add_Name, Add_Date) VALUES ('C-" + name + "', '" + name
+            return (long)Query("INSERT INTO Client_Basic (Code, P_name, Client_Type, Add_Name, Add_Date) VALUES ('C-" + name.Replace("'", "''") + "', '" + name.Replace("'", "''")
                 + "', '" + type + "', 'admin', '2026-01-02 00:00:00'); SELECT last_insert_rowid()");
         }
 

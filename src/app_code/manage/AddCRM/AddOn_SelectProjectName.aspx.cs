@@ -32,7 +32,7 @@ public class manage_AddOn_SelectProjectName : System.Web.UI.Page
             M_Client_Basic m1 = bll.GetSelect(v_id);
             string Client_Type = m1.Client_Type;
             string Code = m1.Code;
-            string User_V1 = "setvalue('ClientSelect','" + m1.P_name + "');";
+            string User_V1 = "setvalue('ClientSelect','" + System.Web.HttpUtility.JavaScriptStringEncode(m1.P_name) + "');";
             this.Page.RegisterClientScriptBlock("script", "<script>" + User_V1 + ";onstr();</script>");
         }
         DataTable dataTable = bll.Select_All();

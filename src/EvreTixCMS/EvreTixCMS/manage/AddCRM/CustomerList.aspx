@@ -11,7 +11,7 @@
                 <ItemTemplate>
                     <tr>
                         <td><%# Eval("Code") %></td>
-                        <td><%# Eval("P_name") %></td>
+                        <td><%# HttpUtility.HtmlEncode(Eval("P_name")) %></td>
                         <td><%# Eval("Client_Type").ToString() == "1" ? "企业" : "个人" %></td>
                         <td><%# Eval("Add_Name") %></td>
                         <td><%# Eval("Add_Date", "{0:yyyy-MM-dd}") %></td>

@@ -13,7 +13,7 @@
             <tr><th>编号</th><th>客户名称</th></tr>
             <asp:Repeater ID="Repeater1" runat="server">
                 <ItemTemplate>
-                    <tr><td><%# Eval("Code") %></td><td><a href="?menu=select&id=<%# Eval("Flow") %>"><%# Eval("P_name") %></a></td></tr>
+                    <tr><td><%# Eval("Code") %></td><td><a href="?menu=select&id=<%# Eval("Flow") %>"><%# HttpUtility.HtmlEncode(Eval("P_name")) %></a></td></tr>
                 </ItemTemplate>
             </asp:Repeater>
         </table>
