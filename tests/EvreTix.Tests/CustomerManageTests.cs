@@ -71,11 +71,13 @@ namespace EvreTix.Tests
         [Fact]
         public void EditsPersonInPlace()
         {
-            string code = Save(Add, ("RadlClientType", "RadlClientType_1"), ("TxtClientName", "李四"));
+            string code = Save(Add, ("RadlClientType", "RadlClientType_1"), ("TxtClientName", "李四"), ("DropValueLevel", "0"), ("DropEducation", "3"));
             string edit = Site.Root + "AddCRM/CustomerManage.aspx?menu=edit&FieldName=Client_All&id=" + Field("Client_Basic", "Flow", code);
             string page = admin.GetStringAsync(edit).Result;
             Assert.Contains("value=\"李四\"", page);
             Assert.Contains("isPerson('Person_Add');", page);
+            Assert.Matches("name=\"DropValueLevel\"[^>]*>\\s*<option selected=\"selected\" value=\"0\">高</option>\\s*<option value=\"1\">中</option>", page);
+            Assert.Matches("name=\"DropEducation\"[^>]*>\\s*<option value=\"0\">高中</option>(?:\\s*<option value=\"\\d\">[^<]+</option>)*\\s*<option selected=\"selected\" value=\"3\">硕士</option>", page);
             Assert.Contains("document.getElementById(\"city\").value = \"深圳\"", page);
             Save(edit, ("RadlClientType", "RadlClientType_1"), ("TxtClientName", "李四明"));
             Assert.Equal("李四明", Field("Client_Basic", "P_name", code));

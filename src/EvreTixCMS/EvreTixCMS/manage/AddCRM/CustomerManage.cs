@@ -400,15 +400,15 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
                 TxtShortedForm.Value = mcb.P_alias;
 
                 ClientSelect.Value = mcb.Client_Upper;
-                DropArea.SelectedItem.Text = mcb.Client_Area;
+                DropArea.SelectedIndex = DropArea.Items.IndexOf(DropArea.Items.FindByText(mcb.Client_Area));
                 DropClientField.SelectedValue = mcb.Client_Calling;
-                DropValueLevel.SelectedItem.Text = mcb.Client_Value;
-                DropCreditLevel.SelectedItem.Text = mcb.Client_Credit;
-                DropImportance.SelectedItem.Text = mcb.Client_Importance;
-                DropConnectionLevel.SelectedItem.Text = mcb.Client_Connection;
-                DropSourceType.SelectedItem.Text = mcb.Client_Source;
-                DropPhaseType.SelectedItem.Text = mcb.Client_Phase;
-                DropGroupID.SelectedItem.Text = mcb.Client_Group;
+                DropValueLevel.SelectedIndex = DropValueLevel.Items.IndexOf(DropValueLevel.Items.FindByText(mcb.Client_Value));
+                DropCreditLevel.SelectedIndex = DropCreditLevel.Items.IndexOf(DropCreditLevel.Items.FindByText(mcb.Client_Credit));
+                DropImportance.SelectedIndex = DropImportance.Items.IndexOf(DropImportance.Items.FindByText(mcb.Client_Importance));
+                DropConnectionLevel.SelectedIndex = DropConnectionLevel.Items.IndexOf(DropConnectionLevel.Items.FindByText(mcb.Client_Connection));
+                DropSourceType.SelectedIndex = DropSourceType.Items.IndexOf(DropSourceType.Items.FindByText(mcb.Client_Source));
+                DropPhaseType.SelectedIndex = DropPhaseType.Items.IndexOf(DropPhaseType.Items.FindByText(mcb.Client_Phase));
+                DropGroupID.SelectedIndex = DropGroupID.Items.IndexOf(DropGroupID.Items.FindByText(mcb.Client_Group));
                 TxtRemark.Value = mcb.Title;
                 //单位信息的绑定
                 TxtCompany.Value = mcb.Unit_Name;
@@ -433,9 +433,9 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
                         //企业信息的绑定
                         TxtBankAccount.Value = mce.Bank_Code;
                         TxtBankOfDeposit.Value = mce.Bank_Open;
-                        DropManagementForms.SelectedItem.Text = mce.Co_Management;
-                        DropCompanySize.SelectedItem.Text = mce.Co_Size;
-                        DropStatusInField.SelectedItem.Text = mce.Co_Status;
+                        DropManagementForms.SelectedIndex = DropManagementForms.Items.IndexOf(DropManagementForms.Items.FindByText(mce.Co_Management));
+                        DropCompanySize.SelectedIndex = DropCompanySize.Items.IndexOf(DropCompanySize.Items.FindByText(mce.Co_Size));
+                        DropStatusInField.SelectedIndex = DropStatusInField.Items.IndexOf(DropStatusInField.Items.FindByText(mce.Co_Status));
                         TxtClientNum.Value = mce.Code;
                         TxtTaxNum.Value = mce.Tax_Code;
                         TxtAnnualSales.Value = mce.Sales.ToString();
@@ -470,14 +470,14 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
                         TxtIDCard.Value = mcp.Id_Code;
                         TxtNativePlace.Value = mcp.Native;
                         TxtNation.Value = mcp.Nation;
-                        DropEducation.SelectedItem.Text = mcp.Education;
+                        DropEducation.SelectedIndex = DropEducation.Items.IndexOf(DropEducation.Items.FindByText(mcp.Education));
                         TxtGraduateFrom.Value = mcp.Finish_School;
                         TxtInterestsOfLife.Value = mcp.Life_Love;
                         TxtInterestsOfCulture.Value = mcp.Cultrue_Love;
                         TxtInterestsOfOther.Value = mcp.Other_Love;
                         TxtInterestsOfSport.Value = mcp.Sport_Love;
                         TxtInterestsOfAmusement.Value = mcp.FUN_Love;
-                        DropIncome.SelectedItem.Text = mcp.Income.ToString();
+                        DropIncome.SelectedIndex = DropIncome.Items.IndexOf(DropIncome.Items.FindByText(mcp.Income.ToString()));
                         TxtFamily.Value = mcp.Home_Circs;
                         TxtAim.Value = mcp.Aim_Code;
                         TxtFax.Value = mcp.Fax_phone;
