@@ -94,7 +94,8 @@ namespace EvreTix.Tests
         /// </summary>
         public long AddClient(string name, string type)
         {
-            return (long)Query("INSERT INTO Client_Basic (Code, P_name, Client_Type, Add_Name, Add_Date) VALUES ('C-" + name.Replace("'", "''") + "', '" + name.Replace("'", "''")
+            string quoted = name.Replace("'", "''");
+            return (long)Query("INSERT INTO Client_Basic (Code, P_name, Client_Type, Add_Name, Add_Date) VALUES ('C-" + quoted + "', '" + quoted
                 + "', '" + type + "', 'admin', '2026-01-02 00:00:00'); SELECT last_insert_rowid()");
         }
 
