@@ -69,7 +69,7 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
         int k = 0;
         foreach (XmlNode node in nodelist)
         {
-            if (node.Attributes["key"].Value.ToString() == "OAconfig")
+            if (node.Attributes["key"].Value == "OAconfig")
             {
                 k = DataConverter.CLng(node.Attributes["value"].Value);
             }
@@ -102,14 +102,12 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
         return value == null ? null : value.Replace("'", "''");
     }
 
-    DataTable dtList;
-    DataRow dr;
     XmlDocument myDoc;
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        EvreTix.Common.function.AccessRulo();
-        EvreTix.BLL.B_Admin badmin = new EvreTix.BLL.B_Admin();
+        function.AccessRulo();
+        B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin();
 
         if (!IsPostBack)
@@ -232,8 +230,8 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
             DataTable dtCo_Method = ds.Tables["Co_Management"];
             DataTable dtEdu = ds.Tables["Linkman_Education"];
             DataTable dtinc = ds.Tables["Linkman_Income"];
-            string Area, CoStatus, Calling, Value, Credit, yl, connLevel, sour, phase, group, coSize, coMethod, eduDegree, income;
-            Area = CoStatus = Calling = Value = Credit = yl = connLevel = sour = phase = group = coSize = coMethod = eduDegree = income = "";
+            string Area, CoStatus, Calling, Value, Credit, importance, connLevel, sour, phase, group, coSize, coMethod, eduDegree, income;
+            Area = CoStatus = Calling = Value = Credit = importance = connLevel = sour = phase = group = coSize = coMethod = eduDegree = income = "";
             if (dtArea != null && dtArea.Rows.Count > 0)
             {
                 for (int i = 0; i < dtArea.Rows.Count; i++)
@@ -290,7 +288,7 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
                 {
                     if (dtImp.Rows[i]["default_"].ToString() == "True")
                     {
-                        yl = dtImp.Rows[i]["sort"].ToString();
+                        importance = dtImp.Rows[i]["sort"].ToString();
                     }
                 }
             }
@@ -379,7 +377,7 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
             DropClientField.SelectedIndex = DataConverter.CLng(Calling);
             DropValueLevel.SelectedIndex = DataConverter.CLng(Value);
             DropCreditLevel.SelectedIndex = DataConverter.CLng(Credit);
-            DropImportance.SelectedIndex = DataConverter.CLng(yl);
+            DropImportance.SelectedIndex = DataConverter.CLng(importance);
             DropConnectionLevel.SelectedIndex = DataConverter.CLng(connLevel);
             DropSourceType.SelectedIndex = DataConverter.CLng(sour);
             DropPhaseType.SelectedIndex = DataConverter.CLng(phase);
@@ -516,7 +514,7 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
             }
             else             //新增的话就生成编码,生成代码保证了修改的时候不会产生新的编码
             {
-                TxtClientNum.Value = EvreTix.Common.function.GetFileName();
+                TxtClientNum.Value = function.GetFileName();
             }
         }
     }
@@ -537,15 +535,15 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
         mcb.P_alias = TxtShortedForm.Value;
 
         mcb.Client_Upper = ClientSelect.Value;
-        mcb.Client_Area = DropArea.SelectedItem.Text.ToString().Trim();
+        mcb.Client_Area = DropArea.SelectedItem.Text.Trim();
         mcb.Client_Calling = DropClientField.SelectedValue;
-        mcb.Client_Value = DropValueLevel.SelectedItem.Text.ToString().Trim();
-        mcb.Client_Credit = DropCreditLevel.SelectedItem.Text.ToString().Trim();
-        mcb.Client_Importance = DropImportance.SelectedItem.Text.ToString().Trim();
-        mcb.Client_Connection = DropConnectionLevel.SelectedItem.Text.ToString().Trim();
-        mcb.Client_Source = DropSourceType.SelectedItem.Text.ToString().Trim();
-        mcb.Client_Phase = DropPhaseType.SelectedItem.Text.ToString().Trim();
-        mcb.Client_Group = DropGroupID.SelectedItem.Text.ToString().Trim();
+        mcb.Client_Value = DropValueLevel.SelectedItem.Text.Trim();
+        mcb.Client_Credit = DropCreditLevel.SelectedItem.Text.Trim();
+        mcb.Client_Importance = DropImportance.SelectedItem.Text.Trim();
+        mcb.Client_Connection = DropConnectionLevel.SelectedItem.Text.Trim();
+        mcb.Client_Source = DropSourceType.SelectedItem.Text.Trim();
+        mcb.Client_Phase = DropPhaseType.SelectedItem.Text.Trim();
+        mcb.Client_Group = DropGroupID.SelectedItem.Text.Trim();
         mcb.Title = TxtRemark.Value;
 
         if (RadlClientType_0.Checked)           //如果是企业用户
@@ -560,9 +558,9 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
             mcb.Client_Type = "1";
             mce.Bank_Code = TxtBankAccount.Value;
             mce.Bank_Open = TxtBankOfDeposit.Value;
-            mce.Co_Management = DropManagementForms.SelectedItem.Text.ToString().Trim();
-            mce.Co_Size = DropCompanySize.SelectedItem.Text.ToString().Trim();
-            mce.Co_Status = DropStatusInField.SelectedItem.Text.ToString().Trim();
+            mce.Co_Management = DropManagementForms.SelectedItem.Text.Trim();
+            mce.Co_Size = DropCompanySize.SelectedItem.Text.Trim();
+            mce.Co_Status = DropStatusInField.SelectedItem.Text.Trim();
             mce.Code = TxtClientNum.Value;
             mce.Tax_Code = TxtTaxNum.Value;
             mce.Sales = DataConverter.CDouble(TxtAnnualSales.Value == "" ? "0" : TxtAnnualSales.Value);
@@ -601,14 +599,14 @@ public partial class manage_AddCRM_CustomerManage : System.Web.UI.Page
             mcp.Id_Code = TxtIDCard.Value;
             mcp.Native = TxtNativePlace.Value;
             mcp.Nation = TxtNation.Value;
-            mcp.Education = DropEducation.SelectedItem.Text.ToString().Trim();
+            mcp.Education = DropEducation.SelectedItem.Text.Trim();
             mcp.Finish_School = TxtGraduateFrom.Value;
             mcp.Life_Love = TxtInterestsOfLife.Value;
             mcp.Cultrue_Love = TxtInterestsOfCulture.Value;
             mcp.Other_Love = TxtInterestsOfOther.Value;
             mcp.Sport_Love = TxtInterestsOfSport.Value;
             mcp.FUN_Love = TxtInterestsOfAmusement.Value;
-            mcp.Income = DropIncome.SelectedItem.Text.ToString();
+            mcp.Income = DropIncome.SelectedItem.Text;
             mcp.Home_Circs = TxtFamily.Value;
             mcp.Aim_Code = TxtAim.Value;
             mcp.Fax_phone = TxtFax.Value;
