@@ -59,33 +59,31 @@ public class manage_AddCRM_CustomerList : System.Web.UI.Page
         }
     }
 
-    public void Page_list(DataTable Cll)
+    public void Page_list(DataTable clientTable)
     {
         int CurrentPage;
-        int CurrentPage2 = 0;
         int usertype = DataConverter.CLng(Request.QueryString["usertype"]);
         if (Request.Form["DropDownList1"] != null)
         {
-            CurrentPage2 = Convert.ToInt32(Request.Form["DropDownList1"]);
+            CurrentPage = Convert.ToInt32(Request.Form["DropDownList1"]);
         }
         else
         {
-            CurrentPage2 = Convert.ToInt32(Request.QueryString["CurrentPage"]);
+            CurrentPage = Convert.ToInt32(Request.QueryString["CurrentPage"]);
         }
-        CurrentPage = CurrentPage2;
         if (CurrentPage <= 0)
         {
             CurrentPage = 1;
         }
-        int a = CurrentPage - 1;
-        int d = CurrentPage + 1;
-        int b = 0;
+        int previousPage = CurrentPage - 1;
+        int nextPage = CurrentPage + 1;
+        int lastPage = 0;
         int PageCount = 0;
-        string Allnum2 = "0";
+        string clientCount = "0";
         PagedDataSource ps = new PagedDataSource();
-        if (Cll != null)
+        if (clientTable != null)
         {
-            ps.DataSource = Cll.DefaultView;
+            ps.DataSource = clientTable.DefaultView;
             ps.AllowPaging = true;
             if (Request.QueryString["txtPage"] != null && Request.QueryString["txtPage"] != "")
             {
@@ -98,38 +96,33 @@ public class manage_AddCRM_CustomerList : System.Web.UI.Page
             ps.CurrentPageIndex = CurrentPage - 1;
             this.Repeater1.DataSource = ps;
             this.Repeater1.DataBind();
-            int User_Num = Cll.DefaultView.Count;
-            Allnum2 = User_Num.ToString();
-            int itemsCount = Cll.DefaultView.Count;
-            itemsCount.ToString();
+            clientCount = clientTable.DefaultView.Count.ToString();
             PageCount = ps.PageCount;
-            int CurrentPageIndex = ps.CurrentPageIndex;
-            int PageSize = ps.PageSize;
-            b = PageCount;
+            lastPage = PageCount;
         }
         if (PageCount <= CurrentPage)
         {
-            d = PageCount;
+            nextPage = PageCount;
             this.Downpage.Enabled = false;
         }
         else
         {
             this.Downpage.Enabled = true;
         }
-        if (a <= 0)
+        if (previousPage <= 0)
         {
-            a = 0;
+            previousPage = 0;
             this.Nextpage.Enabled = false;
         }
         else
         {
             this.Nextpage.Enabled = true;
         }
-        this.Allnum.Text = Allnum2;
+        this.Allnum.Text = clientCount;
         this.Toppage.Text = "<a href=?Currentpage=0&txtPage=" + ps.PageSize.ToString() + "&usertype=" + usertype + ">首页</a>";
-        this.Nextpage.Text = "<a href=?Currentpage=" + a.ToString() + "&txtPage=" + ps.PageSize.ToString() + "&usertype=" + usertype + ">上一页</a>";
-        this.Downpage.Text = "<a href=?Currentpage=" + d.ToString() + "&txtPage=" + ps.PageSize.ToString() + "&usertype=" + usertype + ">下一页</a>";
-        this.Endpage.Text = "<a href=?Currentpage=" + b.ToString() + "&txtPage=" + ps.PageSize.ToString() + "&usertype=" + usertype + ">尾页</a>";
+        this.Nextpage.Text = "<a href=?Currentpage=" + previousPage.ToString() + "&txtPage=" + ps.PageSize.ToString() + "&usertype=" + usertype + ">上一页</a>";
+        this.Downpage.Text = "<a href=?Currentpage=" + nextPage.ToString() + "&txtPage=" + ps.PageSize.ToString() + "&usertype=" + usertype + ">下一页</a>";
+        this.Endpage.Text = "<a href=?Currentpage=" + lastPage.ToString() + "&txtPage=" + ps.PageSize.ToString() + "&usertype=" + usertype + ">尾页</a>";
         this.Nowpage.Text = CurrentPage.ToString();
         this.PageSize.Text = PageCount.ToString();
         this.txtPage.Text = ps.PageSize.ToString();
@@ -145,13 +138,13 @@ public class manage_AddCRM_CustomerList : System.Web.UI.Page
 
     public string UC_BI()
     {
-        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+        XmlDocument doc = new XmlDocument();
         doc.Load(Server.MapPath("../../Config/AppSettings.config"));
-        System.Xml.XmlNodeList xnList = doc.SelectNodes("appSettings/add");
+        XmlNodeList xnList = doc.SelectNodes("appSettings/add");
         int OA = 0;
-        foreach (System.Xml.XmlNode xn in xnList)
+        foreach (XmlNode xn in xnList)
         {
-            if (xn.Attributes["key"].Value.ToString() == "OAconfig")
+            if (xn.Attributes["key"].Value == "OAconfig")
             {
                 OA = DataConverter.CLng(xn.Attributes["value"].Value);
             }

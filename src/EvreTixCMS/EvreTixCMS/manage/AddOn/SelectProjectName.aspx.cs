@@ -29,82 +29,74 @@ public class manage_AddOn_SelectProjectName : System.Web.UI.Page
         if (Request.QueryString["menu"] != null && Request.QueryString["menu"] == "select")
         {
             int v_id = DataConverter.CLng(Request.QueryString["id"]);
-            M_Client_Basic m1 = bll.GetSelect(v_id);
-            string Client_Type = m1.Client_Type;
-            string Code = m1.Code;
-            string User_V1 = "setvalue('ClientSelect','" + System.Web.HttpUtility.JavaScriptStringEncode(m1.P_name) + "');";
-            this.Page.RegisterClientScriptBlock("script", "<script>" + User_V1 + ";onstr();</script>");
+            M_Client_Basic client = bll.GetSelect(v_id);
+            string script = "setvalue('ClientSelect','" + System.Web.HttpUtility.JavaScriptStringEncode(client.P_name) + "');";
+            this.Page.RegisterClientScriptBlock("script", "<script>" + script + ";onstr();</script>");
         }
         DataTable dataTable = bll.Select_All();
         dataTable.DefaultView.Sort = "Flow desc";
         Page_list(dataTable);
     }
 
-    public void Page_list(DataTable Cll)
+    public void Page_list(DataTable clientTable)
     {
         int CurrentPage;
-        int CurrentPage2 = 0;
         int usertype = DataConverter.CLng(Request.QueryString["usertype"]);
         if (Request.Form["DropDownList1"] != null)
         {
-            CurrentPage2 = Convert.ToInt32(Request.Form["DropDownList1"]);
+            CurrentPage = Convert.ToInt32(Request.Form["DropDownList1"]);
         }
         else
         {
-            CurrentPage2 = Convert.ToInt32(Request.QueryString["CurrentPage"]);
+            CurrentPage = Convert.ToInt32(Request.QueryString["CurrentPage"]);
         }
-        CurrentPage = CurrentPage2;
         if (CurrentPage <= 0)
         {
             CurrentPage = 1;
         }
-        int a = CurrentPage - 1;
-        int d = CurrentPage + 1;
-        int b = 0;
+        int previousPage = CurrentPage - 1;
+        int nextPage = CurrentPage + 1;
+        int lastPage = 0;
         int PageCount = 0;
-        string Allnum2 = "0";
+        string clientCount = "0";
         int pagesize = 0;
-        if (Cll != null)
+        if (clientTable != null)
         {
             PagedDataSource ps = new PagedDataSource();
-            ps.DataSource = Cll.DefaultView;
+            ps.DataSource = clientTable.DefaultView;
             ps.AllowPaging = true;
             ps.PageSize = 12;
             ps.CurrentPageIndex = CurrentPage - 1;
             this.Repeater1.DataSource = ps;
             this.Repeater1.DataBind();
-            int User_Num = Cll.DefaultView.Count;
-            Allnum2 = User_Num.ToString();
-            int itemsCount = Cll.DefaultView.Count;
-            itemsCount.ToString();
+            clientCount = clientTable.DefaultView.Count.ToString();
             PageCount = ps.PageCount;
-            int CurrentPageIndex = ps.CurrentPageIndex;
             pagesize = ps.PageSize;
-            b = PageCount;
+            lastPage = PageCount;
         }
         if (PageCount <= CurrentPage)
         {
-            d = PageCount;
+            nextPage = PageCount;
             Downpage.Enabled = false;
         }
         else
         {
             Downpage.Enabled = true;
         }
-        if (a <= 0)
+        if (previousPage <= 0)
         {
-            a = 0;
+            previousPage = 0;
             Nextpage.Enabled = false;
         }
         else
         {
             Nextpage.Enabled = true;
         }
-        this.Allnum.Text = Allnum2;
+        this.Allnum.Text = clientCount;
         Toppage.Text = "<a href=?Currentpage=0&usertype=" + usertype + ">首页</a>";
-        Nextpage.Text = "<a href=?Currentpage=" + a.ToString() + "&usertype=" + usertype + ">上一页</a>";
-        Downpage.Text = "<a href=?Currentpage=" + d.ToString() + "&usertype=" + usertype + ">下一页</a>";
-        Endpage.Text = "<a href=?Currentpage=" + b.ToString() + "&usertype=" + usertype + ">尾页</a>";
+        Nextpage.Text = "<a href=?Currentpage=" + previousPage.ToString() + "&usertype=" + usertype + ">上一页</a>";
+        Downpage.Text = "<a href=?Currentpage=" + nextPage.ToString() + "&usertype=" + usertype + ">下一页</a>";
+        Endpage.Text = "<a href=?Currentpage=" + lastPage.ToString() + "&usertype=" + usertype + ">尾页</a>";
         this.Nowpage.Text = CurrentPage.ToString();
         this.PageSize.Text = PageCount.ToString();
         this.pagess.Text = pagesize.ToString();
